@@ -1,0 +1,20 @@
+namespace WindowsSyranexInstaller.src.com.SyriNia.Logging
+{
+    public enum LogLevel
+    {
+        /// <summary>
+        /// Passing None never writes anything's severity; it is only a threshold.
+        /// </summary>
+        None = 0,
+
+        Panic = 1,
+
+        Production = 2,
+
+        Troubleshoot = 5,
+
+        Debug1 = 10, //ApplicationDebug
+
+        Debug2 = 20  // SystemDebug
+    }
+}
