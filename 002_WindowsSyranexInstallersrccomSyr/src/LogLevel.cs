@@ -15,6 +15,17 @@ namespace WindowsSyranexInstaller.src.com.SyriNia.Logging
 
         Debug1 = 10, //ApplicationDebug
 
-        Debug2 = 20  // SystemDebug
+        Debug2 = 20,  // SystemDebug
+
+        // Further names of the levels above, used by the installer's callers.
+        ERROR = Production,
+
+        WARN = Troubleshoot,
+
+        DEBUG = Debug1,
+
+        Debug = Debug1,
+
+        VERBOSE = Debug2
     }
 }
