@@ -22,7 +22,7 @@ namespace ModelConfigElements
             DEFAULT_BIDI_LANGUAGE = (int)ALVEREL_BIDILanguages.kPJL;
             DEFAULT_MODEL_HINT = 2;
             DEFAULT_PRINTER_USB_PID = 0x106;
-            USB_MODEL = COMPILED_MODEL;
+            USB_Model = COMPILED_MODEL;
             FEATURE_USE_WINUSB = 1;
             FEATURE_STORE_TO_FILE = 0;
             FEATURE_BITMAP_OFFSETS = 1;

@@ -21,7 +21,7 @@ namespace ModelConfigElements
             DEFAULT_BIDI_LANGUAGE = (int)ALVEREL_BIDILanguages.kPJL;
             DEFAULT_MODEL_HINT = 2;
             DEFAULT_PRINTER_USB_PID = 0x105;
-            USB_MODEL = "Wraptor A6200";
+            USB_Model = "Wraptor A6200";
             FEATURE_USE_WINUSB = 1;
             FEATURE_STORE_TO_FILE = 0;
             FEATURE_BITMAP_OFFSETS = 1;

@@ -19,7 +19,7 @@ namespace ModelConfigElements
             DEFAULT_PRINTER_PCL_ID = 1;
             DEFAULT_BIDI_LANGUAGE = (int)ALVEREL_BIDILanguages.kZPL;
             DEFAULT_PRINTER_USB_PID = 0x12;
-            USB_MODEL = COMPILED_MODEL;
+            USB_Model = COMPILED_MODEL;
             // The bidi port reuses the base default for the PDL port, so both ports get the same
             // number.
             DEFAULT_PRINTER_BIDI_PORT = mDEFAULT_PRINTER_PDL_PORTDefault;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace ModelConfigElements
@@ -46,6 +47,27 @@ namespace ModelConfigElements
             }
             // Unknown keys and values of any type other than string or int report unsupported.
             return false;
+        }
+
+        /// <summary>
+        /// Returns true when the printer's firmware supports a feature: never for NoSupport,
+        /// always for FullSupport, and for CheckVersion when printerFirmwareVersion is at least
+        /// requiredFirmwareVersion. A version that does not parse counts as unsupported.
+        /// </summary>
+        public static bool DoesFirmwareSupportFeature(ModelConfig.ENUM_FIRMWARE_FEATURE_SUPPORT support, string printerFirmwareVersion, string requiredFirmwareVersion)
+        {
+            switch (support)
+            {
+                case ModelConfig.ENUM_FIRMWARE_FEATURE_SUPPORT.FullSupport:
+                    return true;
+                case ModelConfig.ENUM_FIRMWARE_FEATURE_SUPPORT.CheckVersion:
+                    Version printerVersion, requiredVersion;
+                    return Version.TryParse(printerFirmwareVersion, out printerVersion)
+                        && Version.TryParse(requiredFirmwareVersion, out requiredVersion)
+                        && printerVersion >= requiredVersion;
+                default:
+                    return false;
+            }
         }
     }
 }

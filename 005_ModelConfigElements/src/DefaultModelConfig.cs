@@ -16,7 +16,7 @@ namespace ModelConfigElements
         {
             COMPILED_MODEL = "Default";
             DEFAULT_PRINTER_MODEL = "Default";
-            USB_MODEL = "Default";
+            USB_Model = "Default";
         }
     }
 }

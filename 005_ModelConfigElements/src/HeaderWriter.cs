@@ -1,13 +1,69 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace ModelConfigElements
 {
-    public class HeaderWriter
+    public abstract class HeaderWriter
     {
         public HeaderWriter()
         {
+        }
+
+        /// <summary>
+        /// Writes this writer's header(s) for the model; false with the reason in error on failure.
+        /// </summary>
+        public abstract bool WriteNecessaryFiles(ModelConfig modelConfig, string filePath, out string error);
+
+        protected string GenerateIfDefGuards(ref string uniqueName)
+        {
+            return "#ifndef " + uniqueName + "\n#define " + uniqueName + "\n\n";
+        }
+
+        protected string GenerateFooterGuards(ref string uniqueName)
+        {
+            return "#endif // " + uniqueName + "\n";
+        }
+
+        /// <summary>
+        /// Replaces the file at filePath with text.
+        /// </summary>
+        protected void WriteHeaderToFile(ref string text, ref string filePath)
+        {
+            File.WriteAllText(filePath, text);
+        }
+
+        /// <summary>
+        /// "DEFAULT_PRINTER_MODEL" becomes "DefaultPrinterModel": each part between underscores
+        /// starts upper case, and an all upper-case part goes lower case after its first letter.
+        /// </summary>
+        protected string ConvertToPascalCase(string name)
+        {
+            string result = "";
+            foreach (string part in name.Split(new[] { '_' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string rest = part.Substring(1);
+                result += char.ToUpperInvariant(part[0]) + (part == part.ToUpperInvariant() ? rest.ToLowerInvariant() : rest);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// ModelConfig's enums as C++ enum classes, each followed by a map from its values to
+        /// their names (the string and map includes come before this text).
+        /// </summary>
+        protected string GenerateEnumStringInstantiations(ref ModelConfig modelConfig)
+        {
+            string enumStrings = "";
+            foreach (Type enumType in modelConfig.GetEnums())
+            {
+                enumStrings += GetEnumString(enumType);
+                enumStrings += "static const std::map<" + enumType.Name + ", std::string> " + enumType.Name + "Strings = {\n";
+                enumStrings += string.Join(",\n", Enum.GetNames(enumType).Select(name => "\t{ " + enumType.Name + "::" + name + ", \"" + name + "\" }"));
+                enumStrings += "\n};\n\n";
+            }
+            return enumStrings;
         }
 
         public static bool WriteToFile(ModelConfig modelConfig, string filePath, out string error)

@@ -24,7 +24,7 @@ namespace ModelConfigElements
             // models use.
             DEFAULT_MODEL_HINT = (int)ALVEREL_ModelHints.kM511;
             DEFAULT_PRINTER_USB_PID = 0x10D;
-            USB_MODEL = COMPILED_MODEL;
+            USB_Model = COMPILED_MODEL;
             FEATURE_USE_WINUSB = 1;
             FEATURE_STORE_TO_FILE = 0;
             FEATURE_BITMAP_OFFSETS = 1;

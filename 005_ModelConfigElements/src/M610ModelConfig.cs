@@ -19,7 +19,7 @@ namespace ModelConfigElements
             DEFAULT_PRINTER_PCL_ID = 1;
             DEFAULT_BIDI_LANGUAGE = (int)ALVEREL_BIDILanguages.kZPL;
             DEFAULT_PRINTER_USB_PID = 0x10B;
-            USB_MODEL = COMPILED_MODEL;
+            USB_Model = COMPILED_MODEL;
             DEFAULT_PRINTER_BIDI_PORT = 9101;
             FEATURE_REVERSE_ORDER = 1;
             FEATURE_BITMAP_OFFSETS = 1;

@@ -101,6 +101,16 @@ namespace ModelConfigElements
 		public const string KeySupportsBidi = "FEATURE_SUPPORTS_BIDI";
 		public const string KeyDefaultSubstrateMode = "DEFAULT_SUBSTRATE_MODE";
 		public const string KeyBidiLanguage = "DEFAULT_BIDI_LANGUAGE";
+		public const string KeyFlaggerPrinter = "FEATURE_FLAGGER_PRINTER";
+		public const string KeyWrapperPrinter = "FEATURE_WRAPPER_PRINTER";
+		public const string KeyNativeContinuousOrientation = "NATIVE_CONTINUOUS_ORIENTATION";
+		public const string KeyNativeDiecutOrientation = "NATIVE_DIECUT_ORIENTATION";
+		public const string KeyContinuousLandscapeRotation = "CONTINUOUS_LANDSCAPE_ROTATION";
+		public const string KeyDiecutLandscapeRotation = "DIECUT_LANDSCAPE_ROTATION";
+		public const string KeyBufferPrintJobBytes = "FEATURE_BUFFER_PRINT_JOB_BYTES";
+		public const string KeyEsmSupport = "FEATURE_ESM_SUPPORT";
+		public const string KeyFeatureLevelEsmSupport = "FW_VERSION_ESM_SUPPORT";
+		public const string KeyDefaultMaxJobNameLength = "DEFAULT_MAX_JOB_NAME_LENGTH";
 		#endregion
 
 		#region Default Value Constants
@@ -202,6 +212,16 @@ namespace ModelConfigElements
 		protected const int mFEATURE_SUPPORTS_BIDIDefault = 1;
 		protected const int mDEFAULT_SUBSTRATE_MODEDefault = 0;
 		protected const int mDEFAULT_BIDI_LANGUAGEDefault = 1;
+		protected const int mFEATURE_FLAGGER_PRINTERDefault = 0;
+		protected const int mFEATURE_WRAPPER_PRINTERDefault = 0;
+		protected const int mNATIVE_CONTINUOUS_ORIENTATIONDefault = 0;
+		protected const int mNATIVE_DIECUT_ORIENTATIONDefault = 0;
+		protected const int mCONTINUOUS_LANDSCAPE_ROTATIONDefault = 0;
+		protected const int mDIECUT_LANDSCAPE_ROTATIONDefault = 0;
+		protected const int mFEATURE_BUFFER_PRINT_JOB_BYTESDefault = 0;
+		protected const int mFEATURE_ESM_SUPPORTDefault = (int)ENUM_FIRMWARE_FEATURE_SUPPORT.NoSupport;
+		protected const string mFW_VERSION_ESM_SUPPORTDefault = "";
+		protected const int mDEFAULT_MAX_JOB_NAME_LENGTHDefault = 128;
 		#endregion
 
 		#region Enums
@@ -591,6 +611,36 @@ namespace ModelConfigElements
 
 		[DataMember(Name = "DEFAULT_BIDI_LANGUAGE", Order = 82)]
 		public int? DEFAULT_BIDI_LANGUAGE { get; set; }
+
+		[DataMember(Name = "FEATURE_FLAGGER_PRINTER", Order = 83)]
+		public int? FEATURE_FLAGGER_PRINTER { get; set; }
+
+		[DataMember(Name = "FEATURE_WRAPPER_PRINTER", Order = 84)]
+		public int? FEATURE_WRAPPER_PRINTER { get; set; }
+
+		[DataMember(Name = "NATIVE_CONTINUOUS_ORIENTATION", Order = 85)]
+		public int? NATIVE_CONTINUOUS_ORIENTATION { get; set; }
+
+		[DataMember(Name = "NATIVE_DIECUT_ORIENTATION", Order = 86)]
+		public int? NATIVE_DIECUT_ORIENTATION { get; set; }
+
+		[DataMember(Name = "CONTINUOUS_LANDSCAPE_ROTATION", Order = 87)]
+		public int? CONTINUOUS_LANDSCAPE_ROTATION { get; set; }
+
+		[DataMember(Name = "DIECUT_LANDSCAPE_ROTATION", Order = 88)]
+		public int? DIECUT_LANDSCAPE_ROTATION { get; set; }
+
+		[DataMember(Name = "FEATURE_BUFFER_PRINT_JOB_BYTES", Order = 89)]
+		public int? FEATURE_BUFFER_PRINT_JOB_BYTES { get; set; }
+
+		[DataMember(Name = "FEATURE_ESM_SUPPORT", Order = 90)]
+		public int? FEATURE_ESM_SUPPORT { get; set; }
+
+		[DataMember(Name = "FW_VERSION_ESM_SUPPORT", Order = 91)]
+		public string FW_VERSION_ESM_SUPPORT { get; set; }
+
+		[DataMember(Name = "DEFAULT_MAX_JOB_NAME_LENGTH", Order = 92)]
+		public int? DEFAULT_MAX_JOB_NAME_LENGTH { get; set; }
 		#endregion
 	}
 	#endregion

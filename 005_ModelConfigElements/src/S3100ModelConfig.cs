@@ -20,7 +20,7 @@ namespace ModelConfigElements
             DEFAULT_PRINTER_PCL_ID = 1;
             DEFAULT_BIDI_LANGUAGE = (int)ALVEREL_BIDILanguages.kZPL;
             DEFAULT_PRINTER_USB_PID = 0x8;
-            USB_MODEL = COMPILED_MODEL;
+            USB_Model = COMPILED_MODEL;
             FEATURE_STORE_TO_FILE = 0;
         }
     }

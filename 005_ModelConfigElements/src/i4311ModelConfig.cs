@@ -18,7 +18,7 @@ namespace ModelConfigElements
             DEFAULT_PRINTER_MODEL = "i4311";
             DEFAULT_PRINTER_USB_PID = 25;
             FEATURE_DUPLEX = 1;
-            USB_MODEL = COMPILED_MODEL;
+            USB_Model = COMPILED_MODEL;
             FEATURE_USE_WINUSB = 1;
             FEATURE_PRINT_ENERGY = 1;
             FEATURE_PRINT_SPEED = 1;
