@@ -903,7 +903,7 @@ namespace PrinterPreferences
             }
 
             // Check if the current FW supports the ESM reachability check
-            if (ConfigManager.DoesFirmwareSupportFeature((ModelConfig.ENUM_FIRMWARE_FEATURE_SUPPORT)ModelConfig.FEATURE_ESM_SUPPORT, model.PrinterFWVersion, ModelConfig.FW_VERSION_ESM_SUPPORT))
+            if (ModelConfigElements.ConfigManager.DoesFirmwareSupportFeature((ModelConfig.ENUM_FIRMWARE_FEATURE_SUPPORT)ModelConfig.FEATURE_ESM_SUPPORT, model.PrinterFWVersion, ModelConfig.FW_VERSION_ESM_SUPPORT))
             {
                 // This is not awaited, so loading continues while each ping runs for up to 5
                 // seconds. The web page command becomes enabled only after the pings finish and

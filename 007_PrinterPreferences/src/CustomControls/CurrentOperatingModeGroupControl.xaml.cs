@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using PrinterPreferences.Models.PrintingModels;
 using PrinterPreferences.Properties;
 
 namespace PrinterPreferences.CustomControls
