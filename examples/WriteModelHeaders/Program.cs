@@ -16,6 +16,12 @@ namespace WriteModelHeaders
                 return 1;
             }
 
+            if (ModelFactory.GetModelType(args[0]) == null)
+            {
+                Console.WriteLine("Model config not found: " + args[0]);
+                return 1;
+            }
+
             ModelConfig model = ModelFactory.GetModel(args[0]);
             string folder = args[1];
             Directory.CreateDirectory(folder);
