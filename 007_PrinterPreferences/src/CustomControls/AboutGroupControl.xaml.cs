@@ -10,7 +10,7 @@ namespace PrinterPreferences.CustomControls
     public partial class AboutGroupControl : UserControl
     {
         /// <summary>
-        /// Builds only the empty grid declared in the XAML; nothing else is set up here.
+        /// Builds the controls declared in the XAML.
         /// </summary>
         public AboutGroupControl()
         {

@@ -10,7 +10,7 @@ namespace PrinterPreferences.CustomControls
     public partial class ContinuousGroupControl : UserControl
     {
         /// <summary>
-        /// Builds only the empty grid declared in the XAML; no options are added.
+        /// Builds the controls declared in the XAML.
         /// </summary>
         public ContinuousGroupControl()
         {

@@ -9,7 +9,7 @@ namespace PrinterPreferences.CustomControls
     public partial class CopyGroupControl : UserControl
     {
         /// <summary>
-        /// Builds only the empty grid declared in the XAML.
+        /// Builds the controls declared in the XAML.
         /// </summary>
         public CopyGroupControl()
         {
