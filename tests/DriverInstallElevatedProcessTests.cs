@@ -10,7 +10,7 @@ namespace Tests
     /// <summary>
     /// The test plays the installer on "InstallPipe" while the helper's Main installs the shipped
     /// config's driver. Under Mono it reports progress up to the driver store step (setupapi.dll),
-    /// which is Windows-only, as is the file ACL step of its finally block.
+    /// which is Windows-only, as is the file ACL step of its finally block, then its failure.
     /// </summary>
     public class DriverInstallElevatedProcessTests
     {
@@ -44,7 +44,10 @@ namespace Tests
 
             lock (received)
             {
-                Assert.Equal(new[] { "00010000 ", "00020000 20", "00020000 40", "00020000 60", "00020000 70" }, received);
+                // The driver store step throws here, and the helper reports that failure.
+                Assert.Equal(6, received.Count);
+                Assert.Equal(new[] { "00010000 ", "00020000 20", "00020000 40", "00020000 60", "00020000 70" }, received.GetRange(0, 5));
+                Assert.StartsWith("00030000 False\n-1\n", received[5]);
             }
         }
     }

@@ -27,7 +27,7 @@ namespace DriverInstallElevatedProcess
 
         /// <summary>
         /// Returns 0 only if every selected driver's uninstall and/or install step succeeds;
-        /// otherwise it returns the first nonzero result.
+        /// otherwise it returns the first nonzero result, or -1 when a step throws.
         /// </summary>
         static int Main(string[] args)
         {
@@ -36,7 +36,7 @@ namespace DriverInstallElevatedProcess
 
             
             IpcClient ipcClient = null;
-            int retVal = Failure;
+            int retVal = Success;
 
             try
             {
@@ -132,6 +132,8 @@ namespace DriverInstallElevatedProcess
             catch(Exception exc)
             {
                 logger.Log(LogLevel.DEBUG, "Error: Exception Caught trying to run installation process. Message: " + exc.Message);
+                ipcClient?.SendClientProcessFinished(false, Failure, exc.Message);
+                return Failure;
             }
             finally
             {

@@ -40,8 +40,8 @@ namespace DriverInstallElevatedProcess
         {
             int exitCode = 0;
 
-            // This snapshot is also read by StopSpoolerService. If the list has no "Spooler"
-            // entry, Single throws InvalidOperationException.
+            // StopSpoolerService reads the list again, since the spooler may be restarted in
+            // between. If that list has no "Spooler" entry, Single throws InvalidOperationException.
             services = ServicesUtil.EnumServices(this.logger);
 
             try
@@ -301,6 +301,7 @@ namespace DriverInstallElevatedProcess
                             registryKeyRemove = string.Format(@"USB\{0}\{1}", pidInterfaceDesc, regKeyName);
                             RemovePnPDevice(registryKeyRemove);
                         }
+                        portRegKeys.Close();
                     }
                 }
             }
@@ -317,13 +318,14 @@ namespace DriverInstallElevatedProcess
         private int RemovePrintersByDriver()
         {
             string driverName = (this.config.GetDriverConfigStringValue("ModelName") ?? string.Empty).Replace(@"\", @"\\").Replace("\"", "\\\"");
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher(
+            using ManagementObjectSearcher searcher = new ManagementObjectSearcher(
                 new SelectQuery(string.Format(@"SELECT Caption FROM Win32_Printer WHERE DriverName = ""{0}""", driverName)));
 
             searcher.Options.Timeout = new TimeSpan(0, 0, 30);
             try
             {
-                foreach (ManagementObject mgtObject in searcher.Get())
+                using ManagementObjectCollection printers = searcher.Get();
+                foreach (ManagementObject mgtObject in printers)
                 {
                     // Only Caption is selected, so each property value is the printer name passed
                     // to printui.
@@ -389,6 +391,7 @@ namespace DriverInstallElevatedProcess
         /// </summary>
         private bool StopSpoolerService()
         {
+            services = ServicesUtil.EnumServices(logger);
             var svc = services.Single(s => s.ServiceName.Equals("Spooler"));
             if (svc.State == ServicesUtil.ServiceState.Running ||
                 svc.State == ServicesUtil.ServiceState.StartPending)

@@ -56,7 +56,7 @@ namespace DriverInstallElevatedProcess.Utility
                     {
                         ServiceInfo newServiceInfo;
                         newServiceInfo.ServiceName = lines[i].Split(':')[1].Trim();
-                        newServiceInfo.DisplayName = lines[i + 1].Split(':')[1].Trim();
+                        newServiceInfo.DisplayName = lines[i + 1].Split(new[] { ':' }, 2)[1].Trim();
 
                         parsedStr = Regex.Match(lines[i + 3].Split(':')[1].Trim(), @"\d+").Value;
                         newServiceInfo.State = (ServiceState)int.Parse(parsedStr, CultureInfo.InvariantCulture);
