@@ -24,6 +24,17 @@ namespace Tests
             Assert.Equal("i5300-300", i5300.USB_Model);
 
             Assert.ThrowsAny<ArgumentException>(() => ModelFactory.GetModel("X9999"));
+            Assert.Equal(12000, ModelFactory.GetModel("i4311").DEFAULT_MAX_PRINT_SPEED);
+        }
+
+        [Fact]
+        public void EqualsComparesUnsetValuesToo()
+        {
+            ModelConfig first = new M611ModelConfig(), second = new M611ModelConfig();
+            first.DRIVER_VERSION = null;
+            Assert.False(first.Equals(second));
+            second.DRIVER_VERSION = null;
+            Assert.True(first.Equals(second));
         }
 
         [Fact]

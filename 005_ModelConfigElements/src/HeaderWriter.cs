@@ -101,7 +101,7 @@ namespace ModelConfigElements
                 output_str += "//******************************************************************************\n";
                 output_str += "#endif // MODELDEFAULTS\n";
 
-                StreamWriter file = new StreamWriter(filePath, false);
+                using StreamWriter file = new StreamWriter(filePath, false);
                 file.Write(output_str);
                 file.Flush();
                 file.Close();

@@ -32,7 +32,7 @@ namespace ModelConfigElements
                 serializedObject = serializedObject.Replace("}", Environment.NewLine + "}");
 
                 // The file is overwritten, not appended to.
-                StreamWriter file = new StreamWriter(filePath, false);
+                using StreamWriter file = new StreamWriter(filePath, false);
                 file.Write(serializedObject);
                 file.Flush();
                 file.Close();

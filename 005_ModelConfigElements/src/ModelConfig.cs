@@ -299,7 +299,7 @@ namespace ModelConfigElements
 				// Values are compared through object.Equals on boxed values. Boxed ints compare by
 				// number and strings by content, so two separately built configs with the same
 				// settings are equal.
-				if (!(pair.Value.Equals(config2[pair.Key])))
+				if (!(object.Equals(pair.Value, config2[pair.Key])))
 					return false;
 			}
 

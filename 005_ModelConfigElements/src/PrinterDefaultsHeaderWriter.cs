@@ -27,7 +27,7 @@ namespace ModelConfigElements
             }
             catch (Exception ex)
             {
-                error = string.Format("Error creating model configuration file: " + ex.Message);
+                error = string.Format("Error creating model configuration file: {0}", ex.Message);
                 return false;
             }
 

@@ -23,9 +23,7 @@ namespace ModelConfigElements
             FEATURE_PRINT_ENERGY = 1;
             FEATURE_PRINT_SPEED = 1;
             DEFAULT_PRINT_SPEED = 3000;
-            // Maximum print speed takes the base default maximum width, so changing that width
-            // default also changes this speed.
-            DEFAULT_MAX_PRINT_SPEED = mDEFAULT_MAX_WIDTHDefault;
+            DEFAULT_MAX_PRINT_SPEED = mDEFAULT_MAX_PRINT_SPEEDDefault;
             FEATURE_SET_BY_PRINTER = 1;
             FEATURE_PAGINATE_ON_PRINTER = 0;
             FEATURE_BITMAP_OFFSETS = 1;
