@@ -69,9 +69,10 @@ namespace PrinterPreferences
         private bool IsAnotherInstanceOpen(string printerName) 
         {
             // The Global\ prefix makes the mutex visible across sessions. Including the printer
-            // name allows one window per printer. Every launch with an empty printer name shares
+            // name allows one window per printer; a backslash may not follow the prefix, so a
+            // network printer's are replaced. Every launch with an empty printer name shares
             // one mutex.
-            string guiguid = @"Global\" + printerName + "-" + appGuid;
+            string guiguid = @"Global\" + printerName.Replace('\\', '_') + "-" + appGuid;
             processMutex = new(false, guiguid);
 
             // A timeout of 0 only tests ownership and never blocks.

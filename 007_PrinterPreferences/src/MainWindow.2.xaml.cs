@@ -17,7 +17,7 @@ namespace PrinterPreferences
             get
             {
                 // First throws when no tab control has been set.
-                return MainGrid.Children.Cast<TabControl>().Where(ele => Grid.GetRow(ele) == 1 && Grid.GetColumn(ele) == 0).First();
+                return MainGrid.Children.OfType<TabControl>().Where(ele => Grid.GetRow(ele) == 1 && Grid.GetColumn(ele) == 0).First();
             }
             // Each set adds another child; nothing removes an earlier tab control.
             set

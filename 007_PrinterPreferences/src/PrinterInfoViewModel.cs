@@ -95,6 +95,7 @@ namespace PrinterPreferences
             model.MaxSpeedSetting = 12000;
             InitPrinterHandle();
             GetDriverInfo();
+            WinspoolProxy.ClosePrinter(printerHandle);
 
             // Get the model config based on the name.
             if(ModelFactory.GetModelType(model.PrinterModel) != null)  

@@ -40,7 +40,7 @@ namespace PrinterPreferences
             if (string.IsNullOrEmpty(textbox.SelectedText))
                 testString = testString.Insert(textbox.SelectionStart, e.Text);
             else
-                testString = testString.Replace(textbox.SelectedText, e.Text);
+                testString = testString.Remove(textbox.SelectionStart, textbox.SelectionLength).Insert(textbox.SelectionStart, e.Text);
 
             if (!IntegerRegex.IsMatch(testString))
             {
@@ -70,7 +70,7 @@ namespace PrinterPreferences
             if (string.IsNullOrEmpty(textbox.SelectedText))
                 testString = testString.Insert(textbox.SelectionStart, e.Text);
             else
-                testString = testString.Replace(textbox.SelectedText, e.Text);
+                testString = testString.Remove(textbox.SelectionStart, textbox.SelectionLength).Insert(textbox.SelectionStart, e.Text);
 
             if (!DecimalRegex.IsMatch(testString))
             {

@@ -39,8 +39,11 @@ namespace PrinterPreferences
                         // This can be null when the matching entry has no InstallLocation value,
                         // even though the method returns true.
                         InstallLocation = regKey.GetValue("InstallLocation") as string;
+                        regKey.Close();
+                        key.Close();
                         return true;
                     }
+                    regKey.Close();
                 }
                 key.Close();
             }
@@ -55,8 +58,11 @@ namespace PrinterPreferences
                     if (dispName != null && dispName.Contains(softwareName))
                     {
                         InstallLocation = regKey.GetValue("InstallLocation") as string;
+                        regKey.Close();
+                        key.Close();
                         return true;
                     }
+                    regKey.Close();
                 }
                 key.Close();
             }
