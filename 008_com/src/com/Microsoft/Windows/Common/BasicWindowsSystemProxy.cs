@@ -146,9 +146,9 @@ namespace com.Microsoft.Windows.Common
                         Object obj = manageobject.GetPropertyValue("ClassCode");
                         if (obj != null)
                         {
-                            // Unboxing to Int32 throws if WMI returns another integer type; the
-                            // catch records the message and leaves ClassCode at 0.
-                            details.ClassCode = (Int32)obj;
+                            // WMI reports the code as an 8-bit unsigned integer, so it is converted,
+                            // not unboxed; a failure is recorded and leaves ClassCode at 0.
+                            details.ClassCode = Convert.ToInt32(obj);
                         }
                     }
                     catch (Exception ex)
@@ -162,7 +162,7 @@ namespace com.Microsoft.Windows.Common
                         Object obj = manageobject.GetPropertyValue("SubclassCode");
                         if (obj != null)
                         {
-                            details.SubClassCode = (Int32)obj;
+                            details.SubClassCode = Convert.ToInt32(obj);
                         }
                     }
                     catch (Exception)

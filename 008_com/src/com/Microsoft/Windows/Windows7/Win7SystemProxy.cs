@@ -238,11 +238,12 @@ namespace com.Microsoft.Windows.Windows7
         /// </summary>
         public override bool FindExistingPrinter(string driverName, string ipAddress)
         {
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher(
+            using ManagementObjectSearcher searcher = new ManagementObjectSearcher(
             "SELECT * FROM Win32_Printer WHERE DriverName = '" + EscapeWql(driverName) + "'"
              );
 
-            foreach (ManagementObject printer in searcher.Get())
+            using ManagementObjectCollection printers = searcher.Get();
+            foreach (ManagementObject printer in printers)
             {
                 // Get the printer's port name
                 string portName = printer["PortName"]?.ToString();
@@ -252,11 +253,12 @@ namespace com.Microsoft.Windows.Windows7
                     // Query the port's host address
                     try
                     {
-                        ManagementObjectSearcher portSearcher = new ManagementObjectSearcher(
+                        using ManagementObjectSearcher portSearcher = new ManagementObjectSearcher(
                             "SELECT HostAddress FROM Win32_TCPIPPrinterPort WHERE Name = '" + EscapeWql(portName) + "'"
                         );
 
-                        var hostAddressObject = portSearcher.Get().Cast<ManagementObject>().FirstOrDefault();
+                        using ManagementObjectCollection ports = portSearcher.Get();
+                        var hostAddressObject = ports.Cast<ManagementObject>().FirstOrDefault();
                         if (hostAddressObject != null)
                         {
                             string hostName = hostAddressObject["HostAddress"]?.ToString();
