@@ -1,117 +1,68 @@
-using System.Runtime;
-
 namespace InterProcessCommunication
 {
     /// <summary>
-    /// Represents the message type to the driver-host process
+    /// This interface describes a progess notifier that is shared between the host and driver process
     /// </summary>
-    internal static class Opcodes
+    public interface IAnalyticsUpdate
     {
         /// <summary>
-        /// Sync request to driver-host
+        /// Recieved event is fired when the application recieves a UpdateAnalytics message.
+        /// Subscribe using this event.
         /// </summary>
-        public const uint Sync = 0x00010000;
+        event AnalyticsUpdateEventHandler AnalyticsUpdateEvent;
 
         /// <summary>
-        /// Sync ack to the driver-host
+        /// Sends a UpdateAnalytics request to the server.
         /// </summary>
-        public const uint SyncAck = 0x00010001;
+        void UpdateAnalytics(Analytics analytics);
 
         /// <summary>
-        /// Driver Install Progress update to driver-host
+        /// Sends a AnalyticsUpdateAck response to the client.
         /// </summary>
-        public const uint ProgressUpdate = 0x00020000;
-
-        /// <summary>
-        /// Driver Install Progress update ack
-        /// </summary>
-        public const uint ProgressUpdateAck = 0x00020001;
-
-        /// <summary>
-        /// Driver Install Progress complete
-        /// </summary>
-        public const uint ProgressUpdateComplete = 0x00020002;
-
-        /// <summary>
-        /// Driver Install Progress complete ack
-        /// </summary>
-        public const uint ProgressUpdateCompleteAck = 0x00020003;
-
-        /// <summary>
-        /// Client process finished notification
-        /// </summary>
-        public const uint ClientProcessFinished = 0x0030000;
-
-        /// <summary>
-        /// Client process finished ack
-        /// </summary>
-        public const uint ClientProcessFinishedAck = 0x00030001;
-
-        /// <summary>
-        /// Analytics update to client process
-        /// </summary>
-        public const uint AnalyticsUpdate = 0x00040000;
-
-        /// <summary>
-        /// Analytics update ack to client process
-        /// </summary>
-        public const uint AnalyticsUpdateAck = 0x00040001;
+        void AnalyticsUpdateAck();
     }
 
     /// <summary>
-    /// Command-line switches shared by the host and its helper process. Both sides must agree on
-    /// these exact strings. These are public consts, so their values are compiled into every
-    /// assembly that uses them, and a change takes effect only once all of those assemblies are
-    /// rebuilt.
+    /// This interface describes a progess notifier that is shared between the host and driver process
     /// </summary>
-    public static class Arguments
+    public interface IProgressUpdate
     {
         /// <summary>
-        /// Matching is on the literal text, including the leading dash, so keep the spelling and
-        /// case in step on both sides.
+        /// Recieved event is fired when the application recieves a ProgressUpdate message.
+        /// Subscribe using this event.
         /// </summary>
-        public const string Install = "-install";
-        public const string Uninstall = "-uninstall";
+        event ProgressUpdateEventHandler DriverProgressUpdateEvent;
+
         /// <summary>
-        /// Selects which driver an install or uninstall applies to.
+        /// Sends a ProgressUpdate request to the server.
         /// </summary>
-        public const string Driver = "-driver";
+        void DriverProgressUpdate(int progress);
+
         /// <summary>
-        /// Has no leading dash, unlike the other entries, so it reads as a value for a switch
-        /// rather than a switch of its own. It must not clash with the name of any real driver.
+        /// Sends a ProgressUpdateAck response to the client.
         /// </summary>
-        public const string AllDrivers = "all";
+        void DriverProgressUpdateAck();
     }
 
-    #region Event Handlers
-
     /// <summary>
-    /// Handles the AnalyticsUpdate recieved event
+    /// This interface describes a progess notifier that is shared between the host and driver process
     /// </summary>
-    /// <param name="sender">The object which sends the message</param>
-    /// <param name="e">The message</param>
-    public delegate void AnalyticsUpdateEventHandler(object sender, AnalyticsUpdateEventArgs e);
+    public interface IClientProcessFinished
+    {
+        /// <summary>
+        /// Recieved event is fired when the application recieves a ClientProcessFinished message.
+        /// Subscribe using this event.
+        /// </summary>
+        event ClientProcessFinishedEventHandler DriverProgressFinishedEvent;
 
-    /// <summary>
-    /// Handles the DriverProgressUpdate recieved event
-    /// </summary>
-    /// <param name="sender">The object which sends the message</param>
-    /// <param name="e">The message</param>
-    public delegate void ProgressUpdateEventHandler(object sender, ProgressUpdateEventEventArgs e);
+        /// <summary>
+        /// Sends a ClientProcessFinished request to the server.
+        /// </summary>
+        void ClientProcessFinished();
 
-    /// <summary>
-    /// Handles the ClientProcessFinished recieved event
-    /// </summary>
-    /// <param name="sender">The object which sends the message</param>
-    /// <param name="e">The message</param>
-    public delegate void ClientProcessFinishedEventHandler(object sender, ClientProcessFinishedEventArgs e);
-
-    /// <summary>
-    /// Handles the MessageReceived recieved event
-    /// </summary>
-    /// <param name="sender">The object which sends the message</param>
-    /// <param name="e">The message</param>
-    internal delegate void MessageReceivedEventHandler(object sender, MessageReceivedEventArgs e);
-
-    #endregion
+        /// <summary>
+        /// Sends a ClientProcessFinishedAck response to the client.
+        /// </summary>
+        void ClientProcessFinishedAck();
+    }
 }
