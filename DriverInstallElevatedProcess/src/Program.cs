@@ -113,8 +113,8 @@ namespace DriverInstallElevatedProcess
                     {
                         if (args.Any(arg => arg.Equals("-install", StringComparison.OrdinalIgnoreCase)))
                         {
-                            InstallationProcess installearionProcess = new InstallationProcess(logger, config, ipcClient);
-                            retVal = installearionProcess.OnRun();
+                            InstallationProcess installationProcess = new InstallationProcess(logger, config, ipcClient);
+                            retVal = installationProcess.OnRun();
 
                             if (retVal != Success)
                             {

@@ -72,8 +72,8 @@ namespace PrinterPreferences
             // name allows one window per printer; a backslash may not follow the prefix, so a
             // network printer's are replaced. Every launch with an empty printer name shares
             // one mutex.
-            string guiguid = @"Global\" + printerName.Replace('\\', '_') + "-" + appGuid;
-            processMutex = new(false, guiguid);
+            string mutexName = @"Global\" + printerName.Replace('\\', '_') + "-" + appGuid;
+            processMutex = new(false, mutexName);
 
             // A timeout of 0 only tests ownership and never blocks.
             if (!processMutex.WaitOne(0, false))

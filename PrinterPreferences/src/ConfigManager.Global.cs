@@ -54,7 +54,7 @@ public class ConfigManager
 	/// </summary>
 	static public readonly string FeatureCopyOptions = "EnableCopies";
 	static public readonly string FeatureCollateOptions = "EnableCollate";
-	static public readonly string FeatureMirroPrintOptions = "EnableMirrorPrint";
+	static public readonly string FeatureMirrorPrintOptions = "EnableMirrorPrint";
 	static public readonly string FeatureReverseOrderOptions = "EnableReverseOrder";
 	static public readonly string FeaturePrintModeOptions = "EnablePrintQuality";
 	static public readonly string FeatureStoreToFileOptions = "StoreToFileSupport";

@@ -15,7 +15,7 @@ namespace PrinterPreferences
         public static readonly string FeatureCutOptions = "EnableCutOptions";
         public static readonly string FeatureCopyOptions = "EnableCopies";
         public static readonly string FeatureCollateOptions = "EnableCollate";
-        public static readonly string FeatureMirroPrintOptions = "EnableMirrorPrint";
+        public static readonly string FeatureMirrorPrintOptions = "EnableMirrorPrint";
         public static readonly string FeatureReverseOrderOptions = "EnableReverseOrder";
 
         public static readonly string FeatureInkjet = "RequiresColorPipeline";

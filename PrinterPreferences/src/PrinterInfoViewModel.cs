@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 using System.Runtime.InteropServices;
 using PrinterPreferences.Properties;
 using ModelConfigElements;
-using OpenFilecs = Microsoft.Win32.OpenFileDialog;
+using OpenFileDialog = Microsoft.Win32.OpenFileDialog;
 using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
@@ -1250,7 +1250,7 @@ namespace PrinterPreferences
 
         private void LaunchFileBrowseDialog()
         {
-            OpenFilecs dialog = new OpenFilecs();
+            OpenFileDialog dialog = new OpenFileDialog();
             dialog.FileName = model.PromptedFilename;
             dialog.DefaultExt = ".zpl";
             dialog.Filter = "ZPL Files (*.zpl)|*.zpl|All Files (*.*)|*.*";

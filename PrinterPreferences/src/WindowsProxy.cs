@@ -21,11 +21,11 @@ namespace PrinterPreferences
         {
             InstallLocation = string.Empty;
             // Stays empty when no entry matches.
-            string uninstalled64keyPath =
+            string uninstallKeyPath =
                 @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
             // The native Uninstall key is searched first and the Wow6432Node key, which holds
             // 32-bit entries, second. The first match in either wins.
-            var key = Registry.LocalMachine.OpenSubKey(uninstalled64keyPath);
+            var key = Registry.LocalMachine.OpenSubKey(uninstallKeyPath);
             string dispName;
             if (key != null)
             {
@@ -47,9 +47,9 @@ namespace PrinterPreferences
                 }
                 key.Close();
             }
-            uninstalled64keyPath =
+            uninstallKeyPath =
                 @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall";
-            key = Registry.LocalMachine.OpenSubKey(uninstalled64keyPath);
+            key = Registry.LocalMachine.OpenSubKey(uninstallKeyPath);
             if(key != null)
             {
                 foreach (RegistryKey regKey in key.GetSubKeyNames().Select(keyName => key.OpenSubKey(keyName)))
