@@ -214,7 +214,6 @@ namespace DriverInstallElevatedProcess
         {
             logger.Log(LogLevel.VERBOSE, "Checking Registry ...");
 
-            string modelName = this.config.GetDriverConfigStringValue("ModelName");
             int vid = int.Parse(this.config.GetDriverConfigStringValue("VID"), CultureInfo.InvariantCulture);
             int pid = int.Parse(this.config.GetDriverConfigStringValue("PID"), CultureInfo.InvariantCulture);
             string deviceDesc = string.Format(@"VID_{0:X4}&PID_{1:X4}", vid, pid);
@@ -450,11 +449,9 @@ namespace DriverInstallElevatedProcess
         /// </summary>
         private List<string> GetOemInfNames()
         {
-            var modelName = config.GetDriverConfigStringValue("ModelName");
             string origInfFilename = this.config.GetDriverConfigStringValue("InfFile").ToLower();
             return GetInstalledSyranexDrivers()
                 .Where(entry => entry.OriginalName.Equals(origInfFilename))
-                .ToList()
                 .Select(entry => entry.PublishedName)
                 .ToList();
         }

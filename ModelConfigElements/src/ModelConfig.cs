@@ -314,11 +314,10 @@ namespace ModelConfigElements
 		public Dictionary<string, object> GetProperties()
 		{
 			var dict = new Dictionary<string, object>();
-			var obj = (this);
-			var type = obj.GetType();
+			var type = GetType();
 			foreach (PropertyInfo prop in type.GetProperties())
 			{
-				dict.Add(prop.Name, prop.GetValue(obj));
+				dict.Add(prop.Name, prop.GetValue(this));
 			}
 			return dict;
 		}
@@ -330,15 +329,14 @@ namespace ModelConfigElements
 		/// </summary>
 		protected Dictionary<string, object> GetConstants()
 		{
-			var obj = (this);
-			var type = obj.GetType();
+			var type = GetType();
 			var fieldInfos = type.GetFields(BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.FlattenHierarchy);
 
 			// IsLiteral picks const fields and excludes static readonly ones. Only consts are
 			// default values here.
-			var fieldNames = fieldInfos.Where(fi => fi.IsLiteral && !fi.IsInitOnly).ToList();
+			var constantFields = fieldInfos.Where(fi => fi.IsLiteral && !fi.IsInitOnly).ToList();
 			// ToDictionary throws ArgumentException if two returned fields share a name.
-			var dict = fieldNames.ToDictionary(fieldName => fieldName.Name, fieldName => fieldName.GetValue(obj));
+			var dict = constantFields.ToDictionary(field => field.Name, field => field.GetValue(this));
 
 			return dict;
 		}

@@ -198,9 +198,9 @@ namespace PrinterPreferences
                 if (hPrintDialog != 0)
                 { 
                     //Disable the print dialog but there might be a syranex message dialog active.  The activate the syranex message dialog or get a disabled ugly appliaction.
-                    User32Proxy.EnableWindow(User32Proxy.GetWindow((IntPtr)hPrintDialog, User32Proxy.GetWindowType.GW_CHILD), false);
+                    User32Proxy.EnableWindow(User32Proxy.GetWindow(hPrintDialog, User32Proxy.GetWindowType.GW_CHILD), false);
                     // The dialog and its first child are disabled here and re-enabled in CleanUp.
-                    User32Proxy.EnableWindow((IntPtr)hPrintDialog, false);
+                    User32Proxy.EnableWindow(hPrintDialog, false);
                 }
 
                 switch (windowToOpen)
@@ -280,10 +280,10 @@ namespace PrinterPreferences
         {
             if (hPrintDialog != 0) 
             { 
-                User32Proxy.EnableWindow(User32Proxy.GetWindow((IntPtr)hPrintDialog, User32Proxy.GetWindowType.GW_CHILD), true);
-                User32Proxy.EnableWindow((IntPtr)hPrintDialog, true);
-                User32Proxy.SetForegroundWindow((IntPtr)hPrintDialog);
-                User32Proxy.SetActiveWindow((IntPtr)hPrintDialog);
+                User32Proxy.EnableWindow(User32Proxy.GetWindow(hPrintDialog, User32Proxy.GetWindowType.GW_CHILD), true);
+                User32Proxy.EnableWindow(hPrintDialog, true);
+                User32Proxy.SetForegroundWindow(hPrintDialog);
+                User32Proxy.SetActiveWindow(hPrintDialog);
             }
 
             if (hasMutex)

@@ -14,7 +14,6 @@ public class ConfigManager
 	{
 		Assembly a = Assembly.GetExecutingAssembly();
 		string resourceName = "PrinterPreferences.ModelConfig.json";
-		var names = a.GetManifestResourceNames();
 		// The name must match the embedded file's manifest name exactly; if absent, the stream is
 		// null and the reader constructor throws.
 		using (Stream stream = a.GetManifestResourceStream(resourceName))

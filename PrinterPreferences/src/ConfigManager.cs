@@ -33,7 +33,6 @@ namespace PrinterPreferences
         {
             System.Reflection.Assembly asm=System.Reflection.Assembly.GetExecutingAssembly();
             string resource = "PrinterPreferences.ModelConfig.json";
-            string [] names=asm.GetManifestResourceNames();
             // If no resource has this exact name, the stream is null and the StreamReader
             // constructor throws.
             using (Stream stream = asm.GetManifestResourceStream(resource))

@@ -188,13 +188,12 @@ namespace PrinterPreferences
             model.HasSetPermissions = DriverProxy.CheckPrinterSettingsWritePermissions(driverPrinterHandle, out error);
             model.PageOrientation = (PageOrientations)GetEnumSetting(MetricNames.PrefOrientation, (int)PageOrientations.Portrait);
 
-            uint defaultUnits = 0;
-            defaultUnits = Convert.ToUInt32(ShouldDefaultToMetricUnits());
+            uint defaultUnits = Convert.ToUInt32(ShouldDefaultToMetricUnits());
             bool meters = GetBooleanSetting(MetricNames.DisplayMetricUnits);
             // The stored flag is cast straight to MeasurementUnits. This round-trips with
             // SavePrinterInfo, which writes true only for Millimeters, as long as Millimeters is 1
             // and Inches is 0. Any other value leaves DisplayUnitString unchanged.
-            model.DisplayUnit = (MeasurementUnits)(uint)(meters ? 1 : 0);
+            model.DisplayUnit = (MeasurementUnits)(meters ? 1 : 0);
 
             if (model.DisplayUnit == MeasurementUnits.Millimeters)
             {
@@ -352,7 +351,7 @@ namespace PrinterPreferences
             // The default is 0. Only the 180-degree value sets the flag, and no other value clears
             // it. Saving writes only 180 degrees or no rotation, so any other stored rotation
             // becomes no rotation once saved.
-            int additionalRotation = (int)GetEnumSetting(MetricNames.AdditionalRotation);
+            int additionalRotation = GetEnumSetting(MetricNames.AdditionalRotation);
             if (additionalRotation == (int)AdditionalRotations.Print180Degrees)
             {
                 model.DoRotate180 = true;
@@ -855,7 +854,6 @@ namespace PrinterPreferences
                 Log?.LogMsg(LogLevels.Production, "Refresh Printer Settings Failed!");
             }
 
-            _ = model.SupplyName;
             model.SupplyName = GetStringSetting(MetricNames.MediaPartNo, "Unknown");
 
             model.IsSupplyContinuous = GetBooleanSetting(MetricNames.IsContinuous);

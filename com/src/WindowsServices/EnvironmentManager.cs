@@ -107,7 +107,7 @@ namespace WindowsServices
                 StringBuilder installLocation = new StringBuilder(length);
                 // The status is not checked, so a failed lookup returns an empty string rather
                 // than null.
-                var status = MSI.MsiGetProductInfo(productGUID.ToString(), varName, installLocation,ref length);
+                MSI.MsiGetProductInfo(productGUID.ToString(), varName, installLocation,ref length);
 
                 return installLocation.ToString();
             }
@@ -187,21 +187,20 @@ namespace WindowsServices
                             {
                                 logger.Log(LogLevel.Debug, "Detected J7300 install");
                                 
-                                String bundleVersionPrelim = bundleInstallKey.GetValue("BundleVersion", "notFound") as String;
+                                String bundleVersion = bundleInstallKey.GetValue("BundleVersion", "notFound") as String;
 
-                                if (bundleVersionPrelim == null)
+                                if (bundleVersion == null)
                                 {
                                     continue;
                                 }
 
                                 const string NOT_FOUND = "notFound";
 
-                                if (bundleVersionPrelim == NOT_FOUND)
+                                if (bundleVersion == NOT_FOUND)
                                 {
                                     continue;
                                 }
 
-                                String bundleVersion = bundleVersionPrelim;
                                 logger.Log(LogLevel.Debug, "BundleVersion Found! bundleVersion: " + bundleVersion);
 
                                 Version J7300Ver; 
