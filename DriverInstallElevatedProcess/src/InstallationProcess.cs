@@ -53,7 +53,7 @@ namespace DriverInstallElevatedProcess
                 logger.Log(LogLevel.WARN, "Can not be installed unless administrator.");
                 logger.Log(LogLevel.DEBUG, "Error! Must be installed as an administrator.");
                 ipcClient.SendClientProcessFinished(false, 1, "Must be installed as an administrator.");
-                return -1;
+                return Program.Failure;
             }
 
             logger.Log(LogLevel.WARN, "Woot");
@@ -76,7 +76,7 @@ namespace DriverInstallElevatedProcess
                     if (!InstallSyranexWinUSB())
                     {
                         ipcClient.SendClientProcessFinished(false, 1, "Failed to install WinUSB.");
-                        return -1;
+                        return Program.Failure;
                     }
                 }
             }
@@ -150,7 +150,7 @@ namespace DriverInstallElevatedProcess
                 return success;
             }
 
-            return -1;
+            return Program.Failure;
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace DriverInstallElevatedProcess
         {
             int resultValue = Install();
 
-            if (resultValue != 0)
+            if (resultValue != Program.Success)
             {
                 logger.Log(LogLevel.DEBUG, "DriverFailed");
             }

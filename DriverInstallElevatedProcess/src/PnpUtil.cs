@@ -42,7 +42,7 @@ namespace DriverInstallElevatedProcess
             string cmd = String.Format("\"{0}\\{1}\\{2}\"", windowsDir, systemFolder, exeName);
             string args = String.Format("/remove-device \"{0}\"", StripQuotes(instanceId));
 
-            return (runCommand(cmd, args, logger) == 0);
+            return (runCommand(cmd, args, logger) == exitCodeSuccess);
         }
 
         public static bool RemoveDriverFromDriverStore(string oemFilename, ILogger logger = null)
@@ -50,7 +50,7 @@ namespace DriverInstallElevatedProcess
             string cmd = String.Format("\"{0}\\{1}\\{2}\"", windowsDir, systemFolder, exeName);
             string args = String.Format("/delete-driver \"{0}\" /uninstall /force", StripQuotes(oemFilename));
 
-            return (runCommand(cmd, args, logger) == 0);
+            return (runCommand(cmd, args, logger) == exitCodeSuccess);
         }
 
         public static bool AddDriverFromDriverStore(string infFilePath, ILogger logger=null)
@@ -60,7 +60,7 @@ namespace DriverInstallElevatedProcess
             // executable directory.
             string args = String.Format("-a \"{0}\\{1}\"", StripQuotes(WindowsProxy.GetSystemProxy().GetExecutablePath()), StripQuotes(infFilePath));
 
-            return (runCommand(cmd, args, logger) == 0);
+            return (runCommand(cmd, args, logger) == exitCodeSuccess);
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace DriverInstallElevatedProcess
         /// </summary>
         public int Uninstall()
         {
-            int exitCode = 0;
+            int exitCode = Program.Success;
 
             // StopSpoolerService reads the list again, since the spooler may be restarted in
             // between. If that list has no "Spooler" entry, Single throws InvalidOperationException.
@@ -76,8 +76,8 @@ namespace DriverInstallElevatedProcess
 
                 if (!CleanRegistry())
                 {
-                    ipcClient.SendClientProcessFinished(false, -1, "Failed to clean registry.");
-                    exitCode = -1;
+                    ipcClient.SendClientProcessFinished(false, Program.Failure, "Failed to clean registry.");
+                    exitCode = Program.Failure;
                     goto Return;
                 }
             }
@@ -93,8 +93,8 @@ namespace DriverInstallElevatedProcess
                 StartSpoolerService();
                 if (!RemovePrinterDriver())
                 {
-                    ipcClient.SendClientProcessFinished(false, -1, "Failed to Remove Printer Driver.");
-                    exitCode = -1;
+                    ipcClient.SendClientProcessFinished(false, Program.Failure, "Failed to Remove Printer Driver.");
+                    exitCode = Program.Failure;
                     goto Return;
                 }
             }
@@ -110,7 +110,7 @@ namespace DriverInstallElevatedProcess
                     logger.Log(LogLevel.DEBUG, "Driver Uninstall failed! " + uninstallRet);
                     logger.Log(LogLevel.DEBUG, "Last Error from Proxy: " + com.Microsoft.Windows.WindowsProxy.GetSystemProxy().GetLastError());
                     ipcClient.SendClientProcessFinished(false, uninstallRet, com.Microsoft.Windows.WindowsProxy.GetSystemProxy().GetLastError());
-                    exitCode = -1;
+                    exitCode = Program.Failure;
                     goto Return;
                 }
             }
@@ -149,8 +149,8 @@ namespace DriverInstallElevatedProcess
 
                 if (success == false)
                 {
-                    ipcClient.SendClientProcessFinished(false, -1, string.Format("Failed to Delete or Rename Language Monitor. Path: {0}.", langMonPath));
-                    exitCode = -1;
+                    ipcClient.SendClientProcessFinished(false, Program.Failure, string.Format("Failed to Delete or Rename Language Monitor. Path: {0}.", langMonPath));
+                    exitCode = Program.Failure;
                     goto Return;
                 }
             }
@@ -190,8 +190,8 @@ namespace DriverInstallElevatedProcess
                     // succeeded.
                     if (!StartSpoolerService())
                     {
-                        ipcClient.SendClientProcessFinished(false, -1, "Failed to start Spooler service.");
-                        exitCode = -1;
+                        ipcClient.SendClientProcessFinished(false, Program.Failure, "Failed to start Spooler service.");
+                        exitCode = Program.Failure;
                     }
                 }
                 catch (InvalidOperationException e)

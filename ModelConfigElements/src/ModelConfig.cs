@@ -132,10 +132,10 @@ namespace ModelConfigElements
 		protected const int mNATIVE_LANDSCAPE_ORIENTATIONDefault = 0;
 		protected const string mDEFAULT_PRINTER_PCLDefault = "AEPP";
 		/// <summary>
-		/// This value is 2, which matches ENUM_PCL_ID.AEPP and the DEFAULT_PRINTER_PCL string
-		/// "AEPP". The id and the name should be kept in step when a model overrides either one.
+		/// This matches the DEFAULT_PRINTER_PCL string "AEPP". The id and the name should be kept
+		/// in step when a model overrides either one.
 		/// </summary>
-		protected const int mDEFAULT_PRINTER_PCL_IDDefault = 2;
+		protected const int mDEFAULT_PRINTER_PCL_IDDefault = (int)ENUM_PCL_ID.AEPP;
 		protected const int mDEFAULT_PRINTER_RENDER_XDPIDefault = 300;
 		protected const int mDEFAULT_PRINTER_RENDER_YDPIDefault = 300;
 		protected const int mDEFAULT_PRINTER_RESIZE_XDPIDefault = 300;
@@ -162,10 +162,9 @@ namespace ModelConfigElements
 		protected const int mFEATURE_USE_WINUSBDefault = 0;
 		protected const int mFEATURE_EXTERNAL_UIDefault = 1;
 		/// <summary>
-		/// This value is 2, which is FullSupport in ENUM_FIRMWARE_FEATURE_SUPPORT. The FW_VERSION
-		/// strings below are empty by default.
+		/// The FW_VERSION strings below are empty by default.
 		/// </summary>
-		protected const int mFEATURE_STORE_TO_FILEDefault = 2;
+		protected const int mFEATURE_STORE_TO_FILEDefault = (int)ENUM_FIRMWARE_FEATURE_SUPPORT.FullSupport;
 		protected const int mFEATURE_CUSTOM_PAGE_SIZEDefault = 0;
 		protected const int mFEATURE_PRINT_ENERGYDefault = 0;
 		protected const int mFEATURE_PRINT_SPEEDDefault = 0;

@@ -38,7 +38,7 @@ namespace ModelConfigElements
             // from the rotation enum.
             CONTINUOUS_LANDSCAPE_ROTATION = (int)ALVEREL_JobOrientation.kJobOrientationLandscape90Right;
             DIECUT_LANDSCAPE_ROTATION = (int)ALVEREL_JobOrientation.kJobOrientationLandscape90Right;
-            FEATURE_ESM_SUPPORT = 1;
+            FEATURE_ESM_SUPPORT = (int)ENUM_FIRMWARE_FEATURE_SUPPORT.CheckVersion;
         }
     }
 }

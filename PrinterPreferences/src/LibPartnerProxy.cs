@@ -10,10 +10,10 @@ namespace PrinterPreferences
     /// </summary>
     public static class LibPartnerProxy
     {
-        [DllImport("i7500LibPartner.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(GeneratedConsts.LibPartnerDllName, CallingConvention = CallingConvention.Cdecl)]
         public static extern bool LibBindDevice([MarshalAs(UnmanagedType.LPWStr)] string printerName);
 
-        [DllImport("i7500LibPartner.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(GeneratedConsts.LibPartnerDllName, CallingConvention = CallingConvention.Cdecl)]
         public static extern bool LibSendBidiRequest(byte[] pData, uint byteSize);
 
         /// <summary>

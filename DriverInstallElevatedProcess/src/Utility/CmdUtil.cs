@@ -10,7 +10,7 @@ namespace DriverInstallElevatedProcess.Utility
     /// </summary>
     class CmdUtil
     {
-        public static string systemFolder = "System32";
+        public static string systemFolder = system32;
         protected static string windowsDir = Environment.GetEnvironmentVariable("windir");
         public const string system32 = "System32";
         public const string sysnative = "Sysnative";
